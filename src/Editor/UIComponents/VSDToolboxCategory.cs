@@ -58,7 +58,7 @@ namespace com.quavanex.dsxdev.codegen.EditorUIComponents
             int index = 0;
             foreach (VSDToolboxItem item in _items)
             {
-                if (item.Name.CompareTo(newItemName) <= 0)
+                if (item.Name.CompareTo(newItemName) > 0)
                     break;
                 ++index;
             }
