@@ -10,14 +10,14 @@ namespace com.quavanex.dsxdev.codegen.EditorUIComponents
     /// </summary>
     class VSDPropertyGridSite : ISite
     {
-        private VSDPropertyGrid _propertyWnd;
+        private VSDPropertyGrid _propertyGrid;
         private IServiceProvider _serviceProvider;
 
         #region Constructors
 
-        public VSDPropertyGridSite(VSDPropertyGrid iPropertyWnd, IServiceProvider iServiceProvider)
+        public VSDPropertyGridSite(VSDPropertyGrid iPropertyGrid, IServiceProvider iServiceProvider)
         {
-            _propertyWnd = iPropertyWnd;
+            _propertyGrid = iPropertyGrid;
             _serviceProvider = iServiceProvider;
         }
 
@@ -27,7 +27,7 @@ namespace com.quavanex.dsxdev.codegen.EditorUIComponents
 
         public IComponent Component
         {
-            get { return _propertyWnd; }
+            get { return _propertyGrid; }
         }
 
         public IContainer Container
