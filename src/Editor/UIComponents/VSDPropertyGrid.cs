@@ -27,9 +27,9 @@ namespace com.quavanex.dsxdev.codegen.EditorUIComponents
             Object iValue)
         {
             object[] selectedObjects = SelectedObjects;
-            for (int obj = 0; obj < selectedObjects.Length; ++obj)
+            for (int index = 0; index < selectedObjects.Length; ++index)
             {
-                Object selectedObject = selectedObjects[obj];
+                Object selectedObject = selectedObjects[index];
                 PropertyDescriptorCollection properties =
                         TypeDescriptor.GetProperties(selectedObject);
                 bool found = false;
